@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class Coins : MonoBehaviour
+{
+    // Points that BbMt hands to GameManager.TakeCoins when the coin is taken.
+    public float Value;
+}
