@@ -13,6 +13,6 @@ public class asdsad : MonoBehaviour
     void Update()
     {
         // Loads the scene every frame it runs, so this object only exists to leave for that scene.
-        SceneManager.LoadScene("ïntro");
+        SceneManager.LoadScene("intro");
     }
 }
