@@ -148,9 +148,7 @@ public class tocar_pantalla : MonoBehaviour
         {
             acc = 0;
         }
-        // Tests the original ac, so a value just snapped to zero is still stepped and can end just
-        // past zero.
-        if (ac != 0)
+        else if (ac != 0)
         {
             if (ac > 0)
                 acc = ac - Vd;
