@@ -43,8 +43,9 @@ public static class Commands
                     break;
                 case "hold":
                     var keys = w[1].Split(',').Select(Enum.Parse<KeyCode>).ToArray();
+                    int frames = int.Parse(w[2]);
                     Array.ForEach(keys, Input.Hold);
-                    Frames(int.Parse(w[2]));
+                    Frames(frames);
                     Array.ForEach(keys, Input.Release);
                     break;
                 case "mouse":

@@ -1,6 +1,7 @@
 // A plain stand-in of the game engine, not the engine: only the members that src/ calls, and the
-// host-side calls (Engine, Input.Hold/Release, PlayerPrefs.DeleteAll) that example/ and tests/ use
-// to build scenes and run frames. No drawing, no sound, no editor; positions ignore the parents'
+// host-side calls (Engine, Input.Hold/Release, PlayerPrefs.DeleteAll, and in the other files the
+// Animator's controller, PlayerInput.Bind, AudioMixer.GetFloat) that example/ and tests/ use to build
+// scenes and run frames. No drawing, no sound, no editor; positions ignore the parents'
 // rotation and scale.
 using System;
 using System.Collections;
@@ -90,7 +91,6 @@ namespace UnityEngine
         internal Component Attach(Component c)
         {
             c.gameObject = this;
-            c.started = false;
             components.Add(c);
             // Lists and arrays that the engine's serializer fills start empty, not null.
             foreach (var f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))

@@ -157,7 +157,11 @@ namespace UnityEngine.InputSystem
 
         internal void Poll()
         {
-            foreach (var b in active ? bindings : new List<Binding>())
+            if (!active)
+            {
+                return;
+            }
+            foreach (var b in bindings)
             {
                 float v = b.keys.Length == 2 ? Key(b.keys[1]) - Key(b.keys[0]) : Key(b.keys[0]);
                 object value = b.keys.Length == 2 ? new Vector2(v, 0) : (object)v;
