@@ -55,9 +55,6 @@ public static class Scenes
         for (var kind = OverMe.animado.Play; kind < OverMe.animado.none; kind++)
         {
             icons.Add(new Sprite { name = "icon " + kind });
-        }
-        for (var kind = OverMe.animado.Play; kind < OverMe.animado.none; kind++)
-        {
             var button = Make(kind.ToString(), menu.transform, 0, 200 - 100 * (int)kind).AddComponent<OverMe>();
             button.este = kind;
             button.icono = button.gameObject.AddComponent<Image>();
