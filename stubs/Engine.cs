@@ -203,12 +203,12 @@ namespace UnityEngine
             }
             Triggers();
             Each("Update");
-            foreach (var i in invokes.Where(i => i.due <= time + 1e-6).ToList())
+            foreach (var i in invokes.Where(i => Due(i.due)).ToList())
             {
                 invokes.Remove(i);
                 if (!i.owner.destroyed)
                 {
-                    Method(i.owner.GetType(), i.method).Invoke(i.owner, null);
+                    Send(i.owner, i.method);
                 }
             }
             foreach (var c in coroutines.ToList())
@@ -223,7 +223,7 @@ namespace UnityEngine
                 a.Step();
             }
             Each("LateUpdate");
-            foreach (var d in destroys.Where(d => d.due <= time + 1e-6).ToList())
+            foreach (var d in destroys.Where(d => Due(d.due)).ToList())
             {
                 destroys.Remove(d);
                 Kill(d.obj);
@@ -250,6 +250,8 @@ namespace UnityEngine
             pendingScene = null;
             scenes[scene]();
         }
+
+        static bool Due(double due) => due <= time + 1e-6;
 
         // The components of the objects that are active when reached.
         static IEnumerable<T> Active<T>() =>
