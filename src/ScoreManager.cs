@@ -15,11 +15,7 @@ public class ScoreManager : MonoBehaviour
     public int numero_de_niveles = 3;
     void Start()
     {
-        // Order matters: the load reads stored scores before the reset clears the stored values.
         LlenarScores();
-        // Zeroes every stored score and appends a second, empty set of entries after the loaded
-        // ones.
-        ResetPrefs();
     }
     public SC Consultar(int a)
     {
@@ -84,16 +80,21 @@ public class ScoreManager : MonoBehaviour
     {
         int Valor = 0;
         List<int> b = new List<int>();
-        // Always returns ten entries built from the first ten values of a; Le is not read.
+        // Returns the first ten values of a, highest first, from a copy; Le is not read.
+        a = new List<int>(a);
         for (int i = 0; i < 10; i++)
         {
+            Valor = int.MinValue;
+            int k = 0;
             for (int j = 0; j < 10; j++)
             {
                 if (Valor < a[j])
                 {
                     Valor = a[j];
+                    k = j;
                 }
             }
+            a[k] = int.MinValue;
             Debug.Log("valor final" + Valor);
             b.Add(Valor);
         }
@@ -101,6 +102,7 @@ public class ScoreManager : MonoBehaviour
     }
     public void ResetPrefs()
     {
+        Score_p.Clear();
         for (int i = 0; i < numero_de_niveles; i++)
         {
             List<int> Score = new List<int>();
@@ -108,6 +110,7 @@ public class ScoreManager : MonoBehaviour
             for (int j = 0; j < 10; j++)
             {
                 PlayerPrefs.SetInt("Nivel" + (i + 1) + "Score" + j, 0); // esto pone en 0 lo que esta en la lista
+                Score.Add(0);
             }
             Scoro = new SC();
             Scoro.SetLv(i + 1);

@@ -57,8 +57,8 @@ public class UIManager : MonoBehaviour
 
         }
 
-        // Adds a listener on every call, so repeated opens stack several scene loads on the same
-        // button.
+        // Replaces the listener of the previous open, so the button loads only this level.
+        PantallaScoreLv.GetComponentInChildren<Button>().onClick.RemoveAllListeners();
         PantallaScoreLv.GetComponentInChildren<Button>()
             .onClick.AddListener(() =>
             {  //carga la escena del nivel de acuerdo con el lvl

@@ -17,7 +17,7 @@ public class cameraControl : MonoBehaviour
         // Stops following once the target is destroyed.
         if (target != null)
         {
-            transform.position = Vector3.Lerp(transform.position, new Vector3(target.position.x, target.position.y, transform.position.z), 5);
+            transform.position = Vector3.Lerp(transform.position, new Vector3(target.position.x, target.position.y, transform.position.z), 5 * Time.deltaTime);
             // The camera never rises above limit, however high the target goes.
             if (transform.position.y > limit)
             {

@@ -45,6 +45,7 @@ namespace UnityEngine.UI
         {
             readonly List<Action> calls = new List<Action>();
             public void AddListener(Action call) => calls.Add(call);
+            public void RemoveAllListeners() => calls.Clear();
 
             // Calls every listener, as a click does.
             public void Invoke()

@@ -156,7 +156,8 @@ public class GameTests
         Assert.True(body.linearVelocityY > 0 && bubble.localScale.x > 0.33f);
         Run("wait 1", "hold Space 1", "wait 1", "hold Space 1", "wait 30");
         Assert.True(bubble.position.y > 1.5f);
-        Assert.Equal(new Vector2(bubble.position.x, 1), At("Main Camera"));
+        Vector3 camera = At("Main Camera");
+        Assert.True(camera.y == 1 && camera.x > 0.8f && camera.x < bubble.position.x);
         Assert.True(layer.localPosition.y < low);
         Run("wait 90");
         Assert.Equal(0.32f, bubble.localScale.x, 4);
@@ -259,6 +260,10 @@ public class GameTests
         Assert.Equal("1: 1", Get<TextMeshProUGUI>("Score 1").text);
         Run("click level 2");
         Assert.Equal("1: 1", Get<TextMeshProUGUI>("Score 1").text);
+        Commands.Start();
+        OpenMenu();
+        Run("click level 1");
+        Assert.Equal("1: 1", Get<TextMeshProUGUI>("Score 1").text);
     }
 
     [Fact]
@@ -272,6 +277,7 @@ public class GameTests
         PlayerPrefs.SetInt("Nivel2Score0", 9);
         Run("wait 1");
         var scores = Get<ScoreManager>("Bubble");
+        PlayerPrefs.DeleteAll();
         scores.NewScore(10, 1);
         Assert.Equal(0, PlayerPrefs.GetInt("Nivel1Score0", 0));
         scores.NewScore(55, 1);
