@@ -15,7 +15,7 @@ public static class Scenes
 
     public static void Register()
     {
-        Engine.Register("start", () => Make("Loader").AddComponent<asdsad>());
+        Engine.Register("start", () => Make("Loader").AddComponent<IntroLoader>());
         Engine.Register("intro", Intro);
         Engine.Register("Level 1", () => Level(1));
         Engine.Register("Level 2", () => Level(2));

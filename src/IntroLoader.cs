@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
-public class asdsad : MonoBehaviour
+public class IntroLoader : MonoBehaviour
 {
     // Start is called before the first frame update
     void Start()
