@@ -181,6 +181,6 @@ public static class Scenes
         var planet = Make("Planet", null, 5, -1);
         Make("Moon", planet.transform, 1, 0).AddComponent<Rotator>().m_Speed = 90;
         var strip = Make("Strip", null, 0, 4).AddComponent<SpriteRenderer>();
-        strip.gameObject.AddComponent<dhas>().ashashash = strip;
+        strip.gameObject.AddComponent<ScrollTexture>().spriteRenderer = strip;
     }
 }

@@ -1,8 +1,8 @@
 using UnityEngine;
 
-public class dhas : MonoBehaviour
+public class ScrollTexture : MonoBehaviour
 {
-  public SpriteRenderer ashashash;
+  public SpriteRenderer spriteRenderer;
     // Start is called before the first frame update
     void Start()
     {
@@ -13,7 +13,7 @@ public class dhas : MonoBehaviour
     void Update()
     {
         // Shifts the texture left each frame, so scroll speed depends on frame rate.
-        ashashash.material.mainTextureOffset = new Vector2(ashashash.material.mainTextureOffset.x - 0.005f, 0);
+        spriteRenderer.material.mainTextureOffset = new Vector2(spriteRenderer.material.mainTextureOffset.x - 0.005f, 0);
         
     }
 }
