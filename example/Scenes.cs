@@ -107,7 +107,7 @@ public static class Scenes
     {
         var bubble = Make("Bubble");
         bubble.tag = "Player";
-        var bb = bubble.AddComponent<BbMt>();
+        var bb = bubble.AddComponent<BubbleMovement>();
         Set(bb, "BforceAcc", 2f);
         Set(bb, "BforceMax", 3f);
         bubble.AddComponent<Rigidbody2D>();

@@ -2,6 +2,6 @@ using UnityEngine;
 
 public class Coins : MonoBehaviour
 {
-    // Points that BbMt hands to GameManager.TakeCoins when the coin is taken.
+    // Points that BubbleMovement hands to GameManager.TakeCoins when the coin is taken.
     public float Value;
 }

@@ -168,7 +168,7 @@ public class GameTests
     {
         EnterLevel1();
         Run("wait 1");
-        var bb = Get<BbMt>("Bubble");
+        var bb = Get<BubbleMovement>("Bubble");
         var body = Get<Rigidbody2D>("Bubble");
         var press = new InputAction.CallbackContext(InputActionPhase.Started, 1f);
         bb.Bubble(press);

@@ -5,7 +5,7 @@ using UnityEngine.SceneManagement;
 /// <summary>
 /// Player bubble where pressing Bubble adds upward speed and growth, which decays over time.
 /// </summary>
-public class BbMt : MonoBehaviour
+public class BubbleMovement : MonoBehaviour
 {
     [SerializeField]
     private float Xspeed =5;
