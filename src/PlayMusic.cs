@@ -20,7 +20,7 @@ public class PlayMusic : MonoBehaviour
     public int apagando_musica_loop = -1;
     public bool nodestruir;
 
-    public bool JB18
+    public bool TeclaMusicaJuego
     {
         get
         {
@@ -28,7 +28,7 @@ public class PlayMusic : MonoBehaviour
             return Input.GetKeyDown(KeyCode.C);
         }
     }
-    public bool JB19
+    public bool TeclaMusicaMenu
     {
         get
         {
@@ -63,12 +63,12 @@ public class PlayMusic : MonoBehaviour
     {
         //prueba
 
-        if (JB18)
+        if (TeclaMusicaJuego)
         {
             PlayMusica(Musica.Musica_Juego);
         }
 
-        if (JB19)
+        if (TeclaMusicaMenu)
         {
             PlayMusica(Musica.Musica_menu);
         }
