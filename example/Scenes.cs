@@ -161,11 +161,11 @@ public static class Scenes
         shot.AddComponent<Rigidbody2D>();
         shot.AddComponent<BoxCollider2D>().size = new Vector2(0.5f, 0.5f);
         var shooter = Make("Shooter", null, 0, 2).AddComponent<Shoot>();
-        var aim = shooter.gameObject.AddComponent<Animator>();
-        aim.defaultState = "Idle";
-        aim.clips["Shoot"] = 0.4f;
-        aim.triggers["Attack"] = "Shoot";
-        Set(shooter, "aim", aim);
+        var anim = shooter.gameObject.AddComponent<Animator>();
+        anim.defaultState = "Idle";
+        anim.clips["Shoot"] = 0.4f;
+        anim.triggers["Attack"] = "Shoot";
+        Set(shooter, "anim", anim);
         Set(shooter, "proPrefab", shot);
         Set(shooter, "ShootDelay", 1f);
 

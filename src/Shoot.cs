@@ -13,7 +13,7 @@ public class Shoot : MonoBehaviour
     public float timeShoot;
 
     [SerializeField]
-    private Animator aim;
+    private Animator anim;
     private bool shooted;
     // Start is called before the first frame update
     void Start()
@@ -31,15 +31,15 @@ public class Shoot : MonoBehaviour
 
         if (timeShoot >= ShootDelay)
         {
-            aim.SetTrigger("Attack");
+            anim.SetTrigger("Attack");
             timeShoot = 0;
         }
 
-        if (aim.GetCurrentAnimatorStateInfo(0).IsName("Shoot"))
+        if (anim.GetCurrentAnimatorStateInfo(0).IsName("Shoot"))
         {
             // timeShoot restarts at the trigger, so the shot fires past half the clip length;
             // shooted resets when the state ends.
-            if (timeShoot > aim.GetCurrentAnimatorStateInfo(0).length / 2 && shooted == false)
+            if (timeShoot > anim.GetCurrentAnimatorStateInfo(0).length / 2 && shooted == false)
             {
                  Instantiate(proPrefab,transform.position,Quaternion.identity);
                 shooted = true;
