@@ -28,7 +28,7 @@ public class BackGround : MonoBehaviour
         foreach(var c in Capas)
         {
             // Deeper siblings shift more; at altura 1, child index 2 sits at y -3.
-            c.transform.localPosition = new Vector3(-4.4f, c.transform.GetSiblingIndex() * 1.5f * -altura, 10);
+            c.localPosition = new Vector3(-4.4f, c.GetSiblingIndex() * 1.5f * -altura, 10);
         }
     }
 }

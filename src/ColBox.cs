@@ -5,7 +5,7 @@ public class ColBox : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        GetComponent<BoxCollider2D>().size = new Vector2(GetComponent<SpriteRenderer>().size.x, GetComponent<SpriteRenderer>().size.y);
+        GetComponent<BoxCollider2D>().size = GetComponent<SpriteRenderer>().size;
         // Lower objects draw on top: y 2.5 gives order -3, y -3.5 gives 3.
         GetComponent<SpriteRenderer>().sortingOrder = Mathf.FloorToInt(-transform.position.y);
     }

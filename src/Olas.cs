@@ -8,6 +8,6 @@ public class Olas : MonoBehaviour
     void Start()
     {
         // The collider is sized to the sprite's drawn size once, at start only.
-        GetComponent<BoxCollider2D>().size = new Vector2(GetComponent<SpriteRenderer>().size.x, GetComponent<SpriteRenderer>().size.y);
+        GetComponent<BoxCollider2D>().size = GetComponent<SpriteRenderer>().size;
     }
 }
