@@ -195,7 +195,7 @@ public class tocar_pantalla : MonoBehaviour
     public void Reset()
     {
         aceleracion = Vector2.zero;
-        Touch_mouses = new Vector2(0,0);//para el moviemiento
+        Touch_mouses = Vector2.zero;//para el moviemiento
         angulo = 0;  
     }
    
@@ -222,7 +222,7 @@ public class tocar_pantalla : MonoBehaviour
 
             // Compares a screen-centred pixel offset with localPosition, so both must share units
             // for the angle to aim right.
-            angulo = Angulo(Personaje.gameObject.transform.localPosition, Touch_mouses);
+            angulo = Angulo(Personaje.transform.localPosition, Touch_mouses);
         }
         else
         {
