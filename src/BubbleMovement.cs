@@ -43,7 +43,7 @@ public class BubbleMovement : MonoBehaviour
     {
         if (xDir != 0)
         {
-            rb2d.linearVelocityX = xDir * Xspeed/1 + rb2d.linearVelocityY;
+            rb2d.linearVelocityX = xDir * Xspeed + rb2d.linearVelocityY;
             if (rb2d.linearVelocityY > 0)
             {
                 rb2d.linearVelocityX = xDir * Xspeed;

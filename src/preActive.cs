@@ -46,7 +46,7 @@ public class preActive : MonoBehaviour
     }
     public void Activar()
     {
-        Menu.SetActive(true); ;
+        Menu.SetActive(true);
     }
 
     IEnumerator next()
